@@ -1,0 +1,52 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Timed mission needing two bull kills; otherwise the same flow as the other tasks.
+/// </summary>
+public class Task4 : MonoBehaviour {
+	public int killBullsAmount;
+	public int targetAmount = 2,addExp = 80;
+	public float taskTime = 150f;
+	Image taskfinish;
+	Text exp;
+	bool canDo = true;
+	Items it;
+	// Use this for initialization
+	void Start () {
+		it = GameObject.Find ("GameManager").GetComponent<Items> ();
+		foreach (Transform ts in this.GetComponentsInChildren<Transform> ()) {
+			if(ts.transform.name == "TaskFinished"){
+				taskfinish = ts.GetComponent<Image> ();
+			}
+			if (ts.transform.name == "finsishText2") {
+				exp = ts.GetComponent<Text> ();
+			}
+		}
+		// Hidden by scaling to zero rather than deactivating, so the object stays active.
+		taskfinish.transform.localScale = Vector3.zero;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		taskTime -= Time.deltaTime;
+		// Destroy takes effect at the end of the frame, so the rest of this Update still runs.
+		if (taskTime <= 0) {
+			taskTime = 0;
+			Destroy (this.gameObject);
+		}
+		// For example, 150 s shows "02:30".
+		this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
+		// The "/2" is hard-coded, so it must be changed along with targetAmount.
+		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killBullsAmount + "/2";
+		// Exact equality with the target; canDo stops a second LevelUp during the 2 second destroy
+		// delay.
+		if (killBullsAmount == targetAmount && canDo) {
+			print ("task4 finished");
+			taskfinish.transform.localScale = Vector3.one;
+			exp.text = addExp + "XP";
+			canDo = false;
+			it.LevelUp (addExp);
+			Destroy (this.gameObject,2);
+		}
+	}
+}
