@@ -22,6 +22,7 @@ public class FirstLoad : MonoBehaviour
             StartCoroutine(WaitSplash());
         }
         AndroidTool.single.IniVersion();
+        CN_Manager.InitManager();
     }
 
     IEnumerator AsyncLoad()

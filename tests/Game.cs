@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A fresh game for each test: clean engine, empty PlayerPrefs, booted at FirstLoad.</summary>
+public abstract class Game
+{
+    protected readonly Host host = new Host();
+    /// <summary>What the game printed (Debug output and the activity stand-in's calls).</summary>
+    protected readonly StringWriter log = new StringWriter();
+
+    protected Game(string channel = "Other")
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "hunting-tests-prefs.json"));
+        Environment.SetEnvironmentVariable("ANDROID_CHANNEL", channel);
+        Engine.Reset();
+        PlayerPrefs.DeleteAll();
+        UnityEngine.Random.InitState(7);
+        Console.SetOut(log);
+        host.Boot();
+    }
+
+    /// <summary>Runs the commands; returns the lines they print.</summary>
+    protected string Do(params string[] commands)
+        => string.Join("\n", commands.Select(host.Run).Where(line => line != null));
+
+    /// <summary>Runs frames until the scene is up (at most 20 s of game time).</summary>
+    protected void Reach(string scene)
+    {
+        for (int i = 0; i < 1000 && Do("scene") != scene; i++) Do("frames 1");
+        Assert.Equal(scene, Do("scene"));
+    }
+}
