@@ -28,10 +28,11 @@ public abstract class Game
     protected string Do(params string[] commands)
         => string.Join("\n", commands.Select(host.Run).Where(line => line != null));
 
-    /// <summary>Runs frames until the scene is up (at most 20 s of game time).</summary>
+    /// <summary>Runs frames until the scene is up and started (at most 20 s of game time).</summary>
     protected void Reach(string scene)
     {
         for (int i = 0; i < 1000 && Do("scene") != scene; i++) Do("frames 1");
         Assert.Equal(scene, Do("scene"));
+        Do("frames 1");
     }
 }
