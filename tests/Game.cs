@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +28,22 @@ public abstract class Game
     /// <summary>Runs the commands; returns the lines they print.</summary>
     protected string Do(params string[] commands)
         => string.Join("\n", commands.Select(host.Run).Where(line => line != null));
+
+    /// <summary>Free mode from the Menu, its ad already seen, until GameScene runs.</summary>
+    protected void Hunt()
+    {
+        PlayerPrefs.SetInt("PlayerFreeAd", 1);
+        Reach("Menu");
+        Do("click start", "click freeModeBt");
+        Reach("GameScene");
+    }
+
+    protected static Image Bar(string tag) => GameObject.FindWithTag(tag).GetComponent<Image>();
+
+    protected static Move Player => GameObject.FindWithTag("Player").GetComponent<Move>();
+
+    /// <summary>How many times the game has asked for the native ad so far.</summary>
+    protected int NativeAds => log.ToString().Split("Android activity: protogeneticVideo()").Length - 1;
 
     /// <summary>Runs frames until the scene is up and started (at most 20 s of game time).</summary>
     protected void Reach(string scene)
