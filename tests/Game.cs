@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>A fresh game for each test: clean engine, empty PlayerPrefs, booted at FirstLoad.</summary>
-public abstract class Game
+public abstract class Game : IDisposable
 {
     protected readonly Host host = new Host();
     /// <summary>What the game printed (Debug output and the activity stand-in's calls).</summary>
@@ -24,6 +24,8 @@ public abstract class Game
         Console.SetOut(log);
         host.Boot();
     }
+
+    public void Dispose() => Assert.DoesNotContain("Exception", log.ToString());
 
     /// <summary>Runs the commands; returns the lines they print.</summary>
     protected string Do(params string[] commands)
