@@ -29,14 +29,6 @@ public class AnimalTests : Game
 
     void Attack() => Do("press atkButton", "frames 2", "release atkButton");
 
-    /// <summary>All the experience earned so far, levels included.</summary>
-    static int TotalExp()
-    {
-        int total = PlayerPrefs.GetInt("PlayerExp");
-        for (int lv = 0; lv < PlayerPrefs.GetInt("PlayerLevel"); lv++) total += 20 + 5 * lv;
-        return total;
-    }
-
     [Fact]
     public void SpawningKeepsTwoBearsAndThreeOfEveryOtherKind()
     {

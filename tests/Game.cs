@@ -44,6 +44,14 @@ public abstract class Game : IDisposable
 
     protected static Move Player => GameObject.FindWithTag("Player").GetComponent<Move>();
 
+    /// <summary>All the experience earned so far, levels included.</summary>
+    protected static int TotalExp()
+    {
+        int total = PlayerPrefs.GetInt("PlayerExp");
+        for (int lv = 0; lv < PlayerPrefs.GetInt("PlayerLevel"); lv++) total += 20 + 5 * lv;
+        return total;
+    }
+
     /// <summary>How many times the game has asked for the native ad so far.</summary>
     protected int NativeAds => log.ToString().Split("Android activity: protogeneticVideo()").Length - 1;
 
