@@ -7,28 +7,6 @@ using Object = UnityEngine.Object;
 
 public class AnimalTests : Game
 {
-    static readonly Dictionary<string, Type> Scripts = new Dictionary<string, Type>
-    {
-        ["bear"] = typeof(AnimalHP), ["pig"] = typeof(Pig), ["wolf"] = typeof(Wolf),
-        ["goat"] = typeof(Goat), ["bull"] = typeof(Bull), ["dear"] = typeof(Dear),
-    };
-
-    /// <summary>Puts the first animal of that kind straight ahead of the player.</summary>
-    GameObject Meet(string kind, float distance)
-    {
-        Vector3 p = Player.transform.position;
-        Do(FormattableString.Invariant($"place {kind}(Clone) {p.x} {p.y} {p.z + distance}"));
-        return GameObject.Find(kind + "(Clone)");
-    }
-
-    static dynamic Script(GameObject animal, string kind) => animal.GetComponent(Scripts[kind]);
-
-    static float Distance(GameObject animal) => Vector3.Distance(animal.transform.position, Player.transform.position);
-
-    static bool InState(GameObject animal, string state) => animal.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
-
-    void Attack() => Do("press atkButton", "frames 2", "release atkButton");
-
     [Fact]
     public void SpawningKeepsTwoBearsAndThreeOfEveryOtherKind()
     {

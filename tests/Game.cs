@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -54,6 +55,38 @@ public abstract class Game : IDisposable
 
     /// <summary>How many times the game has asked for the native ad so far.</summary>
     protected int NativeAds => log.ToString().Split("Android activity: protogeneticVideo()").Length - 1;
+
+    protected static readonly Dictionary<string, Type> Scripts = new Dictionary<string, Type>
+    {
+        ["bear"] = typeof(AnimalHP), ["pig"] = typeof(Pig), ["wolf"] = typeof(Wolf),
+        ["goat"] = typeof(Goat), ["bull"] = typeof(Bull), ["dear"] = typeof(Dear),
+    };
+
+    /// <summary>Puts the first animal of that kind straight ahead of the player.</summary>
+    protected GameObject Meet(string kind, float distance)
+    {
+        Vector3 p = Player.transform.position;
+        Do(FormattableString.Invariant($"place {kind}(Clone) {p.x} {p.y} {p.z + distance}"));
+        return GameObject.Find(kind + "(Clone)");
+    }
+
+    protected static dynamic Script(GameObject animal, string kind) => animal.GetComponent(Scripts[kind]);
+
+    protected static float Distance(GameObject animal) => Vector3.Distance(animal.transform.position, Player.transform.position);
+
+    protected static bool InState(GameObject animal, string state) => animal.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state);
+
+    protected void Attack() => Do("press atkButton", "frames 2", "release atkButton");
+
+    /// <summary>Kills the first animal of that kind with one hit.</summary>
+    protected GameObject Kill(string kind)
+    {
+        var animal = Meet(kind, 2.4f);
+        Script(animal, kind).Hp = 20;
+        Do("frames 60");
+        Attack();
+        return animal;
+    }
 
     /// <summary>Runs frames until the scene is up and started (at most 20 s of game time).</summary>
     protected void Reach(string scene)
