@@ -66,15 +66,15 @@ public class PlayerTests : Game
     public void AnAttackCostsEnergyAtMostOncePerInterval()
     {
         Hunt();
-        Assert.Equal(-0.098f, Attack(), 3);
+        Assert.Equal(-0.098f, EnergyOfAnAttack(), 3);
         Do("frames 10");
-        Assert.Equal(0.002f, Attack(), 3);
+        Assert.Equal(0.002f, EnergyOfAnAttack(), 3);
         Do("frames 50");
-        Assert.Equal(-0.098f, Attack(), 3);
+        Assert.Equal(-0.098f, EnergyOfAnAttack(), 3);
     }
 
     /// <summary>One press of atkButton; returns the change of energy over that frame.</summary>
-    float Attack()
+    float EnergyOfAnAttack()
     {
         float before = Bar("ep").fillAmount;
         Do("press atkButton", "frames 1", "release atkButton");
