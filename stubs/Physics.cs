@@ -30,7 +30,6 @@ namespace UnityEngine
         public readonly Collider collider;
         internal Collision(Collider other) => collider = other;
         public Transform transform => collider.transform;
-        public GameObject gameObject => collider.gameObject;
     }
 
     public static class Physics
