@@ -3,7 +3,6 @@
 // AndroidObj at the next frame. The rewarded video always completes. The channel that
 // "Version" answers comes from the ANDROID_CHANNEL setting (Vivo, Oppo or Other; default Other).
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -15,7 +14,7 @@ namespace UnityEngine
             switch (methodName)
             {
                 case "GameVideo1":
-                    Engine.Post("AndroidObj", "AdSuccessCallBack", args.First());
+                    Engine.Post("AndroidObj", "AdSuccessCallBack", args[0]);
                     break;
                 case "Version":
                     Engine.Post("AndroidObj", "SetVersion", Environment.GetEnvironmentVariable("ANDROID_CHANNEL") ?? "Other");

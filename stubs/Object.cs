@@ -53,7 +53,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Engine.Live().SelectMany(go => go.components).Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
+            var found = Engine.Live().SelectMany(go => go.components).Where(type.IsInstanceOfType).ToArray();
             var result = Array.CreateInstance(type, found.Length);
             Array.Copy(found, result, found.Length);
             return (Object[])result;
@@ -143,8 +143,7 @@ namespace UnityEngine
                 var method = Engine.MethodOf(mb.GetType(), methodName);
                 if (method == null) continue;
                 received = true;
-                try { method.Invoke(mb, method.GetParameters().Length == 0 ? null : new[] { value }); }
-                catch (System.Reflection.TargetInvocationException e) { throw e.InnerException; }
+                Engine.Invoke(mb, method, value);
             }
             if (!received) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
@@ -185,44 +184,32 @@ namespace UnityEngine
         public static void print(object message) => Debug.Log(message);
     }
 
-    /// <summary>A running coroutine: nested enumerators and what the top one waits for.</summary>
+    /// <summary>A running coroutine and what it waits for: a frame, game time or a scene load.</summary>
     public sealed class Coroutine
     {
-        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        readonly IEnumerator routine;
         object waitingFor;
         double resumeAt;
         int yieldedAt;
         internal bool done;
 
-        internal Coroutine(IEnumerator routine) => stack.Push(routine);
+        internal Coroutine(IEnumerator routine) => this.routine = routine;
 
         internal bool Ready => waitingFor switch
         {
             WaitForSeconds _ => Time.now >= resumeAt - Engine.Epsilon,
             AsyncOperation op => op.isDone,
-            Coroutine co => co.done,
             _ => Engine.frameCount > yieldedAt,
         };
 
         internal void Step()
         {
-            try { Run(); }
+            try { done = !routine.MoveNext(); }
             catch { done = true; throw; }
-        }
-
-        void Run()
-        {
-            while (stack.Count > 0)
-            {
-                IEnumerator top = stack.Peek();
-                if (!top.MoveNext()) { stack.Pop(); continue; }
-                if (top.Current is IEnumerator nested) { stack.Push(nested); continue; }
-                waitingFor = top.Current;
-                yieldedAt = Engine.frameCount;
-                if (waitingFor is WaitForSeconds w) resumeAt = Time.now + w.seconds;
-                return;
-            }
-            done = true;
+            if (done) return;
+            waitingFor = routine.Current;
+            yieldedAt = Engine.frameCount;
+            if (waitingFor is WaitForSeconds w) resumeAt = Time.now + w.seconds;
         }
     }
 

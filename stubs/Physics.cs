@@ -35,7 +35,7 @@ namespace UnityEngine
     public static class Physics
     {
         static IEnumerable<BoxCollider> Boxes()
-            => Engine.Live().SelectMany(go => go.components).OfType<BoxCollider>().Where(b => !b.destroyed);
+            => Engine.Live().SelectMany(go => go.components).OfType<BoxCollider>();
 
         static bool Overlap(BoxCollider a, BoxCollider b)
         {
@@ -66,7 +66,7 @@ namespace UnityEngine
             string message = (trigger ? "OnTrigger" : "OnCollision") + phase;
             foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
                 foreach (var mb in self.owner.components.OfType<MonoBehaviour>().ToArray())
-                    if (!mb.destroyed && mb.enabled) Engine.Call(mb, message, trigger ? other : (object)new Collision(other));
+                    if (mb.enabled) Engine.Call(mb, message, trigger ? other : (object)new Collision(other));
         }
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)

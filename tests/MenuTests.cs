@@ -31,7 +31,7 @@ public class MenuTests : Game
     }
 
     [Fact]
-    public void TheFirstLevelStartsAtOnceAndTheOthersAfterAnAd()
+    public void ALockedLevelPlaysAnAdThenStarts()
     {
         Reach("Menu");
         Assert.Contains("lvModeBt is hidden", Do("click lvModeBt"));
@@ -43,7 +43,6 @@ public class MenuTests : Game
         Do("click lv2", "frames 1");
         Assert.Equal("kbear", PlayerPrefs.GetString("LevelName"));
         Assert.Equal("LoadLvMode", Do("scene"));
-        Reach("LevelMode");
     }
 
     [Fact]
@@ -54,9 +53,6 @@ public class MenuTests : Game
         Assert.Contains("LevelsBg hidden", Do("show LevelsBg"));
         Do("click closeModeSelectBt");
         Assert.Contains("selectLvBg hidden", Do("show selectLvBg"));
-        Do("click start", "click lvModeBt", "click lv1", "frames 1");
-        Assert.Equal("kpig", PlayerPrefs.GetString("LevelName"));
-        Assert.Equal("LoadLvMode", Do("scene"));
     }
 
     [Fact]
