@@ -108,7 +108,9 @@ public class AndroidTool : MonoBehaviour
     {
         int i = int.Parse(iStr);
         if (actions[i] == null) { throw new System.Exception(string.Format("此委托没有数据{0}", (AndroidToolEnum)i)); }
-        (actions[i] as AdCallBack).Invoke();
+        AdCallBack callBack = actions[i] as AdCallBack;
+        actions[i] = null;
+        callBack.Invoke();
     }
 
     /// <summary>

@@ -28,6 +28,8 @@ public class MenuTests : Game
         Assert.Equal(5, PlayerPrefs.GetInt(key));
         Assert.Equal(2, Credits);
         Assert.Contains("text=\"LV.5\"", Do("show " + level));
+        Do("click " + button, "frames 1");
+        Assert.Equal(6, PlayerPrefs.GetInt(key));
     }
 
     [Fact]
