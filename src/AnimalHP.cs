@@ -105,7 +105,7 @@ public class AnimalHP : MonoBehaviour
         }
 
         s += Time.deltaTime;
-        // One-second tick. A full health bar takes 20 ticks of attack at 0.05 each.
+        // One-second tick. Each tick of attack strikes 0.05, which the player's levels lower.
         if (s >= e)
         {
             canhit = true;
@@ -113,7 +113,7 @@ public class AnimalHP : MonoBehaviour
 
             if (isplayatk && canhit)
             {
-                GameObject.FindGameObjectWithTag("hp").GetComponent<Image>().fillAmount -= 0.05f;
+                player.GetComponent<Move>().BeHited(0.05f);
             }
 
             // Experience comes on the first tick after death, up to a second later.

@@ -119,7 +119,7 @@ public class Bull : MonoBehaviour
 
 
         s += Time.deltaTime;
-        // One-second tick. At 0.04 per tick, a full health bar lasts 25 attack ticks.
+        // One-second tick. Each attack tick strikes 0.04, which the player's levels lower.
         if (s >= e)
         {
             canhit = true;
@@ -127,7 +127,7 @@ public class Bull : MonoBehaviour
 
             if (isplayatk && canhit)
             {
-                GameObject.FindGameObjectWithTag("hp").GetComponent<Image>().fillAmount -= 0.04f;
+                player.GetComponent<Move>().BeHited(0.04f);
             }
 
             // canAddPlayerExp pays the reward once, on the first tick after death.

@@ -138,9 +138,9 @@ public class Dear : MonoBehaviour
             s = 0;
             if (isplayatk && canhit)
             {
-                // While the attack state plays, each one-second tick removes 4% of the player's
+                // While the attack state plays, each one-second tick strikes 0.04 of the player's
                 // health bar.
-                GameObject.FindGameObjectWithTag("hp").GetComponent<Image>().fillAmount -= 0.04f;
+                player.GetComponent<Move>().BeHited(0.04f);
             }
             if (Hp <= 0)
             {

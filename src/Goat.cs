@@ -115,7 +115,7 @@ public class Goat : MonoBehaviour
             s = 0;
             if (isplayatk && canhit)
             {
-                GameObject.FindGameObjectWithTag("hp").GetComponent<Image>().fillAmount -= 0.04f;
+                player.GetComponent<Move>().BeHited(0.04f);
             }
             if (Hp <= 0)
             {

@@ -112,10 +112,10 @@ public class Pig : MonoBehaviour
         s = 0;
 
 
-        // While the player's layer 0 state is named attack, the player loses 0.04 health per tick.
+        // While the player's layer 0 state is named attack, the player is struck for 0.04 per tick, less with its levels.
         if (isplayatk == true && canhit == true)
         {
-            GameObject.FindGameObjectWithTag("hp").GetComponent<Image>().fillAmount -= 0.04f;
+            player.GetComponent<Move>().BeHited(0.04f);
         }
         if(Hp<=0)
         {

@@ -127,7 +127,7 @@ public class Wolf : MonoBehaviour
 
             if (isplayatk && canhit)
             {
-                GameObject.FindGameObjectWithTag("hp").GetComponent<Image>().fillAmount -= 0.045f;
+                player.GetComponent<Move>().BeHited(0.045f);
             }
             if (Hp <= 0)
             {

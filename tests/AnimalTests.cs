@@ -50,15 +50,17 @@ public class AnimalTests : Game
     }
 
     [Theory]
-    [InlineData("bear", 0.05f)]
-    [InlineData("pig", 0.04f)]
-    [InlineData("wolf", 0.045f)]
-    [InlineData("goat", 0.04f)]
-    [InlineData("bull", 0.04f)]
-    [InlineData("dear", 0.04f)]
-    public void AHitHurtsTheAnimalWhichFightsBackUntilThePlayerLeaves(string kind, float damage)
+    [InlineData("bear", 0.05f, 6)]
+    [InlineData("pig", 0.04f, 0)]
+    [InlineData("wolf", 0.045f, 0)]
+    [InlineData("goat", 0.04f, 0)]
+    [InlineData("bull", 0.04f, 0)]
+    [InlineData("dear", 0.04f, 0)]
+    public void AHitHurtsTheAnimalWhichFightsBackUntilThePlayerLeaves(string kind, float strike, int hpLv)
     {
+        PlayerPrefs.SetInt("PlayerHpLv", hpLv);
         Hunt();
+        float damage = strike * 50 / (50 + PlayerPrefs.GetInt("PlayerLevel") + hpLv);
         var animal = Meet(kind, 2.4f);
         float hp = Script(animal, kind).Hp;
         Do("frames 1");
