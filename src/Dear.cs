@@ -60,8 +60,8 @@ public class Dear : MonoBehaviour
             if (canRun)
             {
                 anm.SetBool("run", true);
-                // The animal moves along its own forward axis, so the direction of flight depends
-                // on where it last faced.
+                // The animal turns its back to the player and runs along its own forward axis.
+                transform.LookAt(2 * transform.position - player.transform.position);
                 transform.Translate(Vector3.forward * 15 * Time.deltaTime);
             }
         }

@@ -41,9 +41,11 @@ namespace UnityEngine
         /// <summary>Moves along the object's own axes.</summary>
         public void Translate(Vector3 translation) => localPosition += rotation * translation;
 
-        public void LookAt(Transform target)
+        public void LookAt(Transform target) => LookAt(target.position);
+
+        public void LookAt(Vector3 worldPosition)
         {
-            Vector3 d = target.position - position;
+            Vector3 d = worldPosition - position;
             if (d.x == 0 && d.y == 0 && d.z == 0) return;
             float yaw = MathF.Atan2(d.x, d.z) * Mathf.Rad2Deg;
             float pitch = -MathF.Atan2(d.y, MathF.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;

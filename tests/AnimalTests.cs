@@ -42,7 +42,7 @@ public class AnimalTests : Game
     {
         Hunt();
         var deer = Meet("dear", 5);
-        deer.transform.rotation = Quaternion.identity;
+        deer.transform.LookAt(Player.transform);
         Do("press creepButton", "frames 20");
         Assert.Equal(5, Distance(deer), 3);
         Do("release creepButton", "frames 20");
