@@ -19,6 +19,8 @@ public abstract class Game : IDisposable
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Path.Combine(Path.GetTempPath(), "hunting-tests-prefs.json"));
         Environment.SetEnvironmentVariable("ANDROID_CHANNEL", channel);
+        Environment.SetEnvironmentVariable("ANDROID_NOTICE", null);
+        Environment.SetEnvironmentVariable("ANDROID_SHOP", null);
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(7);

@@ -14,8 +14,8 @@ public class KitTests : Game
         Reach("Menu");
         Assert.Equal("no object CN_LimitTimeNotice(Clone)", Do("show CN_LimitTimeNotice(Clone)"));
 
+        Environment.SetEnvironmentVariable("ANDROID_NOTICE", "1");
         host.Boot();
-        Pay.javaToU3d_isShowNotice("1");
         Reach("Menu");
         Assert.Contains("CN_LimitTimeNotice(Clone) shown", Do("show CN_LimitTimeNotice(Clone)"));
         Assert.Contains("text=\"00:00:19\"", Do("show txtCountDown"));
@@ -29,7 +29,8 @@ public class KitTests : Game
     [Fact]
     public void TheNoticeIconGoesAtZero()
     {
-        Pay.javaToU3d_isShowNotice("1");
+        Environment.SetEnvironmentVariable("ANDROID_NOTICE", "1");
+        host.Boot();
         Reach("Menu");
         Do("frames 960");
         Assert.Contains("text=\"00:00:00\"", Do("show txtCountDown"));

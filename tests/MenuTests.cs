@@ -78,8 +78,8 @@ public class MenuTests : Game
         Do("click closeShop");
         Assert.Contains("shop hidden", Do("show shop"));
 
+        System.Environment.SetEnvironmentVariable("ANDROID_SHOP", "1");
         host.Boot();
-        LorbetraPay.Instance.javaToU3d_isShowShop("1");
         PlayerPrefs.SetInt("GameCredits", 42);
         Reach("Menu");
         Do("click shop", "click OpenMoneyShop");
