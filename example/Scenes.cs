@@ -237,14 +237,16 @@ public static class Scenes
     static GameObject Animal<TAnimal, TZone>(string kind, GameObject hit) where TAnimal : MonoBehaviour, new() where TZone : MonoBehaviour, new()
     {
         var animal = Obj(kind, null, kind);
-        animal.AddComponent<TAnimal>();
+        float reach = ((dynamic)animal.AddComponent<TAnimal>()).distance;
         animal.AddComponent<Animator>().states = States(("die", "die"), (kind + "atk", "attack"), ("run", "run"), ("walk", "walk"));
         Box(animal, new Vector3(2, 1.5f, 2), false).center = new Vector3(0, 0.75f, 0);
         animal.AddComponent<Rigidbody>();
         animal.AddComponent<AnimalDieLogic>();
         Obj("HitMove", animal.transform).AddComponent<HitMove>().hitPref = hit;
         var zone = Obj("zone", animal.transform);
-        Box(zone, new Vector3(6, 2, 6), true).center = new Vector3(0, 1, 0);
+        // Sized so that a player (1 wide) touching any part of it stands within the animal's eating reach.
+        float side = 1.4f * reach - 1;
+        Box(zone, new Vector3(side, 2, side), true).center = new Vector3(0, 1, 0);
         zone.AddComponent<TZone>();
         return Engine.Prefab(animal);
     }

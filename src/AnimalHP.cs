@@ -98,7 +98,7 @@ public class AnimalHP : MonoBehaviour
         bool iseat = player.GetComponent<Move>().isEat;
         // Every frame the player eats, the hunger bar is refilled. fillAmount is clamped to 0..1,
         // so adding 1 fills it.
-        if (iseat && canBeEat)
+        if (iseat && canBeEat && dis <= distance)
         {
             GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;
             Destroy(gameObject,1);

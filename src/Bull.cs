@@ -111,7 +111,7 @@ public class Bull : MonoBehaviour
         
         bool iseat = player.GetComponent<Move>().isEat;
         // Hunger fills every frame while eating, until destruction after 0.8 s.
-        if (iseat && canBeEat)
+        if (iseat && canBeEat && dis <= distance)
         {
             GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;
             Destroy(gameObject, 0.8f);

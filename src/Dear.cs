@@ -51,6 +51,7 @@ public class Dear : MonoBehaviour
         if (dis < 2.5f)
         {
             canRun = false;
+            anm.SetBool("run", false);
 
         }
 
@@ -120,7 +121,7 @@ public class Dear : MonoBehaviour
                 canplay = false;
             }
         }
-        if (player.GetComponent<Move>().isEat && canBeEat)
+        if (player.GetComponent<Move>().isEat && canBeEat && dis <= distance)
         {
             // A single frame of eating tops up the hunger bar completely, because fillAmount is
             // clamped to 1.

@@ -98,7 +98,7 @@ public class Goat : MonoBehaviour
                 canplay = false;
             }
         }
-        if (player.GetComponent<Move>().isEat && canBeEat)
+        if (player.GetComponent<Move>().isEat && canBeEat && dis <= distance)
         {
             // A single frame of eating fills the hunger bar to full.
             GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;

@@ -94,7 +94,7 @@ public class Pig : MonoBehaviour
         }
         // Eating a dead pig fills the hunger bar fully; Destroy is requested each frame until the
         // object goes, after 0.8 seconds.
-        if (player.GetComponent<Move>().isEat == true && canBeEat == true)
+        if (player.GetComponent<Move>().isEat == true && canBeEat == true && a <= distance)
         {
 
            GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;

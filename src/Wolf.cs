@@ -111,7 +111,7 @@ public class Wolf : MonoBehaviour
         }
 
         //进食
-        if (player.GetComponent<Move>().isEat && canBeEat)
+        if (player.GetComponent<Move>().isEat && canBeEat && distancepw <= distance)
         {
             // Unity clamps fillAmount to 1, so one meal fills the hunger bar.
             GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;

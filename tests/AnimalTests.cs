@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -125,12 +126,15 @@ public class AnimalTests : Game
         if (taskScript != null) Assert.Equal(1, (int)taskScript.GetType().GetField(count).GetValue(taskScript));
     }
 
-    [Fact]
-    public void EatingACorpseFillsHungerAndTheCorpseGoes()
+    [Theory]
+    [InlineData("pig")]
+    [InlineData("dear")]
+    [InlineData("bull")]
+    public void EatingACorpseFillsHungerAndTheCorpseGoes(string kind)
     {
         Hunt();
-        var pig = Meet("pig", 2.4f);
-        Script(pig, "pig").Hp = 20;
+        var animal = Meet(kind, 2.4f);
+        Script(animal, kind).Hp = 20;
         Assert.Contains("eatButton is hidden", Do("frames 1", "press eatButton"));
         Attack();
         Assert.Contains("eatButton shown", Do("frames 1", "show eatButton"));
@@ -138,7 +142,10 @@ public class AnimalTests : Game
         Do("place Player 0 0.1 -30", "frames 2");
         Assert.Contains("eatButton hidden", Do("show eatButton"));
         Assert.Contains("eatProgressBar hidden", Do("show eatProgressBar"));
-        Meet("pig", 2.4f);
+        Meet(kind, 2.4f);
+        var far = GameObject.FindGameObjectsWithTag(kind).First(other => other != animal);
+        Script(far, kind).Hp = 0;
+        far.transform.position = Player.transform.position + new Vector3(0, 0, -20);
         Do("frames 2");
 
         Bar("hp").fillAmount = 0.5f;
@@ -152,7 +159,9 @@ public class AnimalTests : Game
         Assert.Equal(1f, Bar("hp").fillAmount);
         Assert.Equal(1f, Bar("hug").fillAmount);
         Do("frames 40");
-        Assert.True(pig == null);
+        Assert.True(animal == null);
+        Assert.True(Script(far, kind).isDie);
+        Assert.False(far == null);
         Do("release eatButton", "frames 1");
         Assert.False(Player.isEat);
         Assert.Equal(0f, Bar("eatprogress").fillAmount);
