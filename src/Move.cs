@@ -295,6 +295,10 @@ public class Move : MonoBehaviour
         {
             anm.SetBool("Idle", true);
         }
+        else
+        {
+            anm.SetBool("Idle", false);
+        }
 
         //播放行走声音
         if (ETCInput.GetAxis("Vertical") != 0 || ETCInput.GetAxis("Horizontal") != 0)
@@ -367,6 +371,7 @@ public class Move : MonoBehaviour
             Atk();
             GameObject.FindGameObjectWithTag("ep").GetComponent<Image>().fillAmount -= 0.1f;
             canAtk = false;
+            atkS = 0;
             if (!ad1.isPlaying)
             {
                     
