@@ -57,9 +57,8 @@ public class AndroidTool : MonoBehaviour
     /// <param name="i"></param>
     private void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
     {
-        int _I =  (int)i;
         Debug.Log(string.Format("视频广告{0}",i));
-        jo.Call(gameVideo1, _I.ToString());
+        jo.Call(gameVideo1, ((int)i).ToString());
     }
     /// <summary>
     /// 播放插屏广告
@@ -137,9 +136,9 @@ public class AndroidTool : MonoBehaviour
     /// <summary>
     /// 设置版本
     /// </summary>
-    public void SetVersion(string _A)
+    public void SetVersion(string version)
     {
-        PlayerPrefs.SetString("VersionNum", _A);
+        PlayerPrefs.SetString("VersionNum", version);
     }
 
     /// <summary>
@@ -157,8 +156,7 @@ public class AndroidTool : MonoBehaviour
     public void UpdateVersion(GameObject kefu ,GameObject moregame)
     {
         Debug.Log("zzz更新版本配置");
-        string  _A  = GetVersion();
-        switch (_A)
+        switch (GetVersion())
         {
             case "Vivo":
                 kefu.SetActive(true);
