@@ -30,7 +30,7 @@ public class Items : MonoBehaviour
         lv = PlayerPrefs.GetInt("PlayerLevel");
         exp = PlayerPrefs.GetInt("PlayerExp");
         // The 0.0001 is added so the divisor is never zero.
-        expbar.value = exp / (float)(lvUpNeedExp + 0.0001f);
+        expbar.value = exp / (lvUpNeedExp + 0.0001f);
         lvText.text = "LV." + PlayerPrefs.GetInt("PlayerLevel");
     }
 
@@ -38,7 +38,7 @@ public class Items : MonoBehaviour
     void Update()
     {
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Move>();
-        expbar.value = exp / (float)(lvUpNeedExp + 0.0001f); ;
+        expbar.value = exp / (lvUpNeedExp + 0.0001f);
 
         GameOverAddCredit();
     }
@@ -48,7 +48,7 @@ public class Items : MonoBehaviour
         exp += addexp;
         lvUpNeedExp = 20 + lv * 5;
         // The loop handles several level-ups from a single award. For example, at level 0 with 45
-        // exp: 45 − 20 leaves 25 at level 1, 25 is below 25 + 0? No: 25 − 25 leaves 0 at level 2.
+        // exp: 45 − 20 leaves 25 at level 1, then 25 − 25 leaves 0 at level 2.
         while (exp >= lvUpNeedExp)
         {
             lv += 1;
