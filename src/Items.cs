@@ -79,7 +79,7 @@ public class Items : MonoBehaviour
                 // Dying wipes the saved level and experience.
                 PlayerPrefs.SetInt("PlayerLevel", 0);
                 PlayerPrefs.SetInt("PlayerExp", 0);
-                credittxt.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+                credittxt.GetComponent<RectTransform>().localScale = Vector3.one;
             }
             canAddCredits = false;
         }

@@ -394,7 +394,7 @@ public class Menu : MonoBehaviour
 	/// </summary>
 	public void PropertyRise()
 	{
-		LvUp.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+		LvUp.GetComponent<RectTransform>().localScale = Vector3.one;
 	}
 
 	/// <summary>
