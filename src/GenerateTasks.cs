@@ -19,10 +19,10 @@ public class GenerateTasks : MonoBehaviour
         // no new task appears during that delay.
         if (sonPos.transform.childCount <= 0)
         {
-            SS();
+            SpawnTask();
         }
     }
-    public void SS()
+    public void SpawnTask()
     {
         // The int overload of Random.Range excludes the max, so a is 1 through 7; prefabs
         // "task1".."task7" must exist in Resources.

@@ -61,9 +61,9 @@ public class LevelModeTarget : MonoBehaviour {
     /// Reads, adds and writes back the saved balance; a negative amount lowers it and no upper
     /// bound is checked.
     /// </summary>
-    void AddGold(int var){ //金钱增加
+    void AddGold(int amount){ //金钱增加
         int gold = PlayerPrefs.GetInt("GameCredits");
-        gold += var; //这里可以修改增加的金币数量
+        gold += amount; //这里可以修改增加的金币数量
         PlayerPrefs.SetInt("GameCredits", gold);
     }
 

@@ -37,18 +37,18 @@ public class Pig : MonoBehaviour
         // The player is looked up every frame, so the scene must always contain an object tagged
         // Player.
         player = GameObject.FindGameObjectWithTag("Player");
-        float a = Vector3.Distance(player.transform.position, transform.position);
+        float dis = Vector3.Distance(player.transform.position, transform.position);
 
         AnimatorStateInfo stateInfo = anm.GetCurrentAnimatorStateInfo(0);
         isplayatk = stateInfo.IsName("attack");
 
-        if (a >= 5)
+        if (dis >= 5)
         {
             anm.SetBool("pigatk", false);//修bug
         }
         // The pig walks toward the player only while 44 or more units away and stops inside that
         // range.
-        if (isDie == false && a >= 44)
+        if (isDie == false && dis >= 44)
         {
             transform.Translate(Vector3.forward * fspeed * Time.deltaTime);
             transform.LookAt(player.transform);
@@ -94,7 +94,7 @@ public class Pig : MonoBehaviour
         }
         // Eating a dead pig fills the hunger bar fully; Destroy is requested each frame until the
         // object goes, after 0.8 seconds.
-        if (player.GetComponent<Move>().isEat == true && canBeEat == true && a <= distance)
+        if (player.GetComponent<Move>().isEat == true && canBeEat == true && dis <= distance)
         {
 
            GameObject.FindGameObjectWithTag("hug").GetComponent<Image>().fillAmount += 1;

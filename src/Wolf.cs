@@ -97,11 +97,11 @@ public class Wolf : MonoBehaviour
             if (canplay)
             {
                 //杀死狼数量
-                Task2[] t2 = FindObjectsOfType<Task2>();
+                Task2[] tasks = FindObjectsOfType<Task2>();
 
-                foreach (Task2 t2default in t2)
+                foreach (Task2 t in tasks)
                 {
-                    t2default.killWolvesAmount++;
+                    t.killWolvesAmount++;
                 }
                 anm.SetTrigger("die");
 
