@@ -21,7 +21,7 @@ public class DrinkListener : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
 
     float s;
     bool isLongStart;
-    bool isplayerPreesDown;//检测玩家是否按下
+    bool isplayerPressDown;//检测玩家是否按下
     // Start is called before the first frame update
     void Start()
     {
@@ -42,7 +42,7 @@ public class DrinkListener : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
    
     public void OnPointerDown(PointerEventData eventData)
     {
-        isplayerPreesDown = true;
+        isplayerPressDown = true;
         isDrink = true;
     }
     /// <summary>
@@ -53,7 +53,7 @@ public class DrinkListener : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     {
         drinkBar.fillAmount = 0;
         isLongStart = false;
-        isplayerPreesDown = false;
+        isplayerPressDown = false;
         s = 0;
         anm.SetBool("eat", false);
         isDrink = false;
@@ -64,7 +64,7 @@ public class DrinkListener : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
     private void LongPress()
     {
         //如果玩家按下 那么计时
-        if (isplayerPreesDown)
+        if (isplayerPressDown)
         {
             anm.SetBool("eat", true);
             s += Time.deltaTime;

@@ -121,7 +121,7 @@ public class Menu : MonoBehaviour
 	void StartGame(int i)
 	{
 		string str = "";
-		AndroidToolEnum enmuValue = AndroidToolEnum.None;
+		AndroidToolEnum enumValue = AndroidToolEnum.None;
 		switch (i)
 		{
 			case 1:
@@ -130,27 +130,27 @@ public class Menu : MonoBehaviour
 			case 2:
 				str = "kbear";
 				curLevelAdStr = "LevelAd2";
-				enmuValue = AndroidToolEnum.LevelAd2;
+				enumValue = AndroidToolEnum.LevelAd2;
 				break;
 			case 3:
 				str = "kdear";
 				curLevelAdStr = "LevelAd3";
-				enmuValue = AndroidToolEnum.LevelAd3;
+				enumValue = AndroidToolEnum.LevelAd3;
 				break;
 			case 4:
 				str = "kbull";
 				curLevelAdStr = "LevelAd4";
-				enmuValue = AndroidToolEnum.LevelAd4;
+				enumValue = AndroidToolEnum.LevelAd4;
 				break;
 			case 5:
 				str = "kgoat";
 				curLevelAdStr = "LevelAd5";
-				enmuValue = AndroidToolEnum.LevelAd5;
+				enumValue = AndroidToolEnum.LevelAd5;
 				break;
 			case 6:
 				str = "kwolf";
 				curLevelAdStr = "LevelAd6";
-				enmuValue = AndroidToolEnum.LevelAd6;
+				enumValue = AndroidToolEnum.LevelAd6;
 				break;
 			default:
 				break;
@@ -160,7 +160,7 @@ public class Menu : MonoBehaviour
 			if (PlayerPrefs.GetInt(string.Format("LevelAd{0}",i)) == 0)
 			{
 				Debug.Log("WatchLevelVideo");
-				AndroidTool.single.CallAdEvent(enmuValue, LevelAdSuccess);
+				AndroidTool.single.CallAdEvent(enumValue, LevelAdSuccess);
 				return;
 			}
 		}
@@ -456,11 +456,11 @@ public class Menu : MonoBehaviour
 		}
 		else
 		{
-			AndroidTool.single.CallAdEvent(AndroidToolEnum.HPUP, AdHPUPSccess);
+			AndroidTool.single.CallAdEvent(AndroidToolEnum.HPUP, AdHPUPSuccess);
 		}
 	}
 
-	void AdHPUPSccess()
+	void AdHPUPSuccess()
 	{
 		Debug.Log("生命广告升级");
 		hpPropertyLv += 1;
@@ -485,11 +485,11 @@ public class Menu : MonoBehaviour
 		}
 		else
 		{
-			AndroidTool.single.CallAdEvent(AndroidToolEnum.ThirstinessUP, AdUpThirstySccess);
+			AndroidTool.single.CallAdEvent(AndroidToolEnum.ThirstinessUP, AdUpThirstySuccess);
 		}
 	}
 
-	void AdUpThirstySccess()
+	void AdUpThirstySuccess()
 	{
 		Debug.Log("耐口渴广告升级");
 		thirstyPropertyLv += 1;
@@ -514,11 +514,11 @@ public class Menu : MonoBehaviour
 		}
 		else
 		{
-			AndroidTool.single.CallAdEvent(AndroidToolEnum.HungryUP, AdUpHugSccess);
+			AndroidTool.single.CallAdEvent(AndroidToolEnum.HungryUP, AdUpHugSuccess);
 		}
 	}
 
-	void AdUpHugSccess()
+	void AdUpHugSuccess()
 	{
 		Debug.Log("耐饥饿广告升级");
 		hugPropertyLv += 1;
@@ -543,11 +543,11 @@ public class Menu : MonoBehaviour
 		}
 		else
 		{
-			AndroidTool.single.CallAdEvent(AndroidToolEnum.EnergyUP, AdUpEpSccess);
+			AndroidTool.single.CallAdEvent(AndroidToolEnum.EnergyUP, AdUpEpSuccess);
 		}
 	}
 
-	void AdUpEpSccess()
+	void AdUpEpSuccess()
 	{
 		Debug.Log("耐力广告升级");
 		epPropertyLv += 1;
