@@ -37,8 +37,7 @@ public class Task1 : MonoBehaviour {
 		}
 		// For example, 125.7 s truncates to 125 and shows "02:05".
 		this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		// The "/3" is hard-coded, so it must be changed along with targetAmount.
-		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killPigsAmount + "/3";
+		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killPigsAmount + "/" + targetAmount;
 		// Exact equality: a count that jumps past targetAmount never completes. canDo stops repeat
 		// rewards during the 2 second destroy delay.
 		if (killPigsAmount == targetAmount &&canDo) {

@@ -37,8 +37,7 @@ public class Task2 : MonoBehaviour {
 		}
 		// For example, 239.4 s truncates to 239 and shows "03:59".
 		this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		// The "/3" is hard-coded, so it must be changed along with targetAmount.
-		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killWolvesAmount + "/3";
+		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killWolvesAmount + "/" + targetAmount;
 		// Exact equality: a count that jumps past the target never completes. canDo blocks repeat
 		// rewards until the delayed destroy.
 		if (killWolvesAmount == targetAmount &&canDo) {

@@ -36,8 +36,7 @@ public class Task3 : MonoBehaviour {
 		}
 		// For example, 180 s shows "03:00".
 		this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		// The "/1" is hard-coded, so it must be changed along with targetAmount.
-		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killBearsAmount + "/1";
+		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killBearsAmount + "/" + targetAmount;
 		// Exact equality with the target; canDo stops a second LevelUp during the 2 second destroy
 		// delay.
 		if (killBearsAmount == targetAmount &&canDo) {

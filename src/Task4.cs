@@ -36,8 +36,7 @@ public class Task4 : MonoBehaviour {
 		}
 		// For example, 150 s shows "02:30".
 		this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text> ().text = string.Format ("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
-		// The "/2" is hard-coded, so it must be changed along with targetAmount.
-		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killBullsAmount + "/2";
+		this.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = killBullsAmount + "/" + targetAmount;
 		// Exact equality with the target; canDo stops a second LevelUp during the 2 second destroy
 		// delay.
 		if (killBullsAmount == targetAmount && canDo) {

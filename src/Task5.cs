@@ -38,9 +38,9 @@ public class Task5 : MonoBehaviour
 
     void Update()
     {
-        if (runAmount>=1000)
+        if (runAmount>=targetAmount)
         {
-            runAmount = 1000;
+            runAmount = targetAmount;
         }
         if (player.isRun)
         {
@@ -57,7 +57,7 @@ public class Task5 : MonoBehaviour
 
         // Remaining seconds shown as mm:ss, e.g. 125 s shows "02:05".
         this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60);
-        this.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (int)runAmount + "/1000";
+        this.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = (int)runAmount + "/" + targetAmount;
 
         if (runAmount >= targetAmount && canDo)
         {

@@ -58,7 +58,7 @@ public class Task6 : MonoBehaviour
         }
 
         this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60);
-        this.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = drinkAmount + "/1";
+        this.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = drinkAmount + "/" + targetAmount;
 
         if (drinkAmount == targetAmount && canDo)
         {

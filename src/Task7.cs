@@ -43,7 +43,7 @@ public class Task7 : MonoBehaviour
         }
 
         this.transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", ((int)taskTime) / 60, ((int)taskTime) % 60);
-        this.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killgoatsAmount + "/2";
+        this.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = killgoatsAmount + "/" + targetAmount;
 
         // Completion fires only when the count equals targetAmount exactly.
         if (killgoatsAmount == targetAmount && canDo)
