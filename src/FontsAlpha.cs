@@ -10,7 +10,6 @@ public class FontsAlpha : MonoBehaviour
     }
 
     // Update is called once per frame
-    float _a;
     void Update()
     {
         // The alpha goes from 0 to 1 and back again over each 2-second cycle.
