@@ -106,8 +106,8 @@ public class Goat : MonoBehaviour
         }
 
         s += Time.deltaTime;
-        // Once per second, the goat deals 4% health damage while in its attack state, and after
-        // death grants experience a single time.
+        // Once per second, the goat strikes 0.04 while in its attack state, less with the player's
+        // levels, and after death grants experience a single time.
         if (s >= e)
         {
 
